@@ -683,16 +683,16 @@ public class CarController : MonoBehaviour
 
 	public virtual void setCenterOfMass()
 	{
-		// The centre of mass depends on the car, and for cars 2 and 5 also on "Selected Level".
+		// The centre of mass depends on the car, and for cars 2 and 5 also on "SelectedTrack", the selected track.
 		int carNumber = PlayerPrefs.GetInt("CarNumber");
 		if (carNumber == 0) rigidbody.centerOfMass = new Vector3((float) 0, 0.1f, (float) 1); else if (carNumber == 1) rigidbody.centerOfMass = new Vector3(0.7f, 0.1f, (float) 1); else if (carNumber == 2)
 		{
-			if (PlayerPrefs.GetInt("Selected Level") == 0) rigidbody.centerOfMass = new Vector3(0.7f, 0.05f, (float) 1);
+			if (PlayerPrefs.GetInt("SelectedTrack") == 0) rigidbody.centerOfMass = new Vector3(0.7f, 0.05f, (float) 1);
 			else rigidbody.centerOfMass = new Vector3(0.7f, 0.05f, 0.5f);
 		}
 		else if (carNumber == 3) rigidbody.centerOfMass = new Vector3((float) 1, (float) 0, (float) 1); else if (carNumber == 4) rigidbody.centerOfMass = new Vector3((float) 0, 0.1f, 0.06f); else if (carNumber == 5)
 		{
-			if (PlayerPrefs.GetInt("Selected Level") == 0) rigidbody.centerOfMass = new Vector3(0.9f, 0.05f, (float) 1); else rigidbody.centerOfMass = new Vector3(1.0f, 0.05f, (float) 1);
+			if (PlayerPrefs.GetInt("SelectedTrack") == 0) rigidbody.centerOfMass = new Vector3(0.9f, 0.05f, (float) 1); else rigidbody.centerOfMass = new Vector3(1.0f, 0.05f, (float) 1);
 		}
 	}
 

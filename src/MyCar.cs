@@ -849,7 +849,7 @@ public class MyCar : MonoBehaviour
 		}
 		else if (selCar == 2)
 		{
-			if (PlayerPrefs.GetInt("Selected Level") == 0)
+			if (PlayerPrefs.GetInt("SelectedTrack") == 0)
 			{
 				rigidbody.centerOfMass = new Vector3(0.7f, 0.05f, 1f);
 			}
@@ -875,7 +875,7 @@ public class MyCar : MonoBehaviour
 		}
 		else if (selCar == 5)
 		{
-			if (PlayerPrefs.GetInt("Selected Level") == 0)
+			if (PlayerPrefs.GetInt("SelectedTrack") == 0)
 			{
 				rigidbody.centerOfMass = new Vector3(0.9f, 0.05f, 1f);
 			}
