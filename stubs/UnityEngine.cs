@@ -363,7 +363,7 @@ namespace UnityEngine
 		{
 			Rect screen = new Rect(rect.x * matrix.scale.x + matrix.translation.x, rect.y * matrix.scale.y + matrix.translation.y,
 				rect.width * matrix.scale.x, rect.height * matrix.scale.y);
-			drawn.Add(new GUIRecord { kind = kind, rect = screen, text = string.IsNullOrEmpty(text) ? null : text, texture = image?.name, skin = skin.name });
+			drawn.Add(new GUIRecord { kind = kind, rect = screen, text = string.IsNullOrWhiteSpace(text) ? null : text, texture = image?.name, skin = skin.name });
 			return screen;
 		}
 

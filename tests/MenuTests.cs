@@ -5,6 +5,13 @@ using Xunit;
 // The menu screens, pressed at the screen points that the README gives.
 public class MenuTests
 {
+	private static void Garage(params (string key, object value)[] saved)
+	{
+		Play.Start(saved);
+		Play.Click(894, 294);
+		Play.Wait(3);
+	}
+
 	[Fact]
 	public void MainMenuShowsTheSavedProgressAndPlaysTheMenuMusic()
 	{
@@ -57,9 +64,7 @@ public class MenuTests
 	[Fact]
 	public void GarageGoesThroughTheSixCarsAndStopsAtBothEnds()
 	{
-		Play.Start();
-		Play.Click(894, 294);
-		Play.Wait(3);
+		Garage();
 		Assert.Contains("Peugeot 207", Play.Texts);
 		Assert.Empty(Play.Drawn("btnSkin2"));
 		string[] names = { "Hummer H2", "Nissan Pathfinder", "Ferrari California", "Mercedes Benz Mclaren", "Lamborghini Aventador" };
@@ -83,9 +88,7 @@ public class MenuTests
 	[Fact]
 	public void SelectingAnUnlockedCarSavesItAndTheMenuShowsIt()
 	{
-		Play.Start(("AvailableCar2", 1));
-		Play.Click(894, 294);
-		Play.Wait(3);
+		Garage(("AvailableCar2", 1));
 		Play.Click(726, 443);
 		Play.Click(726, 443);
 		Play.Wait(1);
@@ -101,9 +104,7 @@ public class MenuTests
 	[Fact]
 	public void ALockedCarIsBoughtWithYesAndNoLeavesItLocked()
 	{
-		Play.Start(("Toatal Coins", 2500));
-		Play.Click(894, 294);
-		Play.Wait(3);
+		Garage(("Toatal Coins", 2500));
 		Play.Click(726, 443);
 		Play.Wait(1);
 		Assert.Contains("1000 Points Required", Play.Texts);
@@ -128,9 +129,7 @@ public class MenuTests
 	[Fact]
 	public void TooFewCoinsShowAWarningThatCancelCloses()
 	{
-		Play.Start(("Toatal Coins", 1500));
-		Play.Click(894, 294);
-		Play.Wait(3);
+		Garage(("Toatal Coins", 1500));
 		Play.Click(726, 443);
 		Play.Click(726, 443);
 		Play.Click(659, 697);
