@@ -104,6 +104,7 @@ namespace UnityEngine
 			foreach (Rigidbody body in Engine.All<Rigidbody>().ToList())
 			{
 				Transform t = body.transform;
+				Collider own = (Collider)body.GetComponent(typeof(Collider));
 				List<WheelCollider> wheels = Engine.All<WheelCollider>().Where(w => BodyOf(w) == body).ToList();
 				float push = 0, steer = 0, front = float.MinValue, rear = float.MaxValue;
 				int steering = 0;
@@ -133,7 +134,7 @@ namespace UnityEngine
 						t.position = new Vector3(t.position.x, 0, t.position.z);
 						body.velocity = new Vector3(body.velocity.x, 0, body.velocity.z);
 					}
-					Triggers(body, triggers);
+					Triggers(body, own, triggers);
 				}
 				foreach (WheelCollider w in wheels)
 				{
@@ -155,9 +156,8 @@ namespace UnityEngine
 			}
 		}
 
-		private static void Triggers(Rigidbody body, List<Collider> triggers)
+		private static void Triggers(Rigidbody body, Collider own, List<Collider> triggers)
 		{
-			Collider own = (Collider)body.GetComponent(typeof(Collider));
 			foreach (Collider trigger in triggers)
 			{
 				if (!trigger.Contains(body.transform.position)) inside.Remove((body, trigger));

@@ -690,11 +690,9 @@ namespace UnityEngine
 				Physics.Step(Time.deltaTime);
 			}
 			Each("Update");
+			// Coroutines of objects that a scene load destroys are dropped with them, below.
 			foreach (Coroutine c in coroutines.ToList())
-			{
-				if (c.owner.gameObject.destroyed) coroutines.Remove(c);
-				else if (c.frame < frameCount && Time.time >= c.resumeAt - 1e-4f && c.owner.gameObject.activeInHierarchy && !Step(c)) coroutines.Remove(c);
-			}
+				if (c.frame < frameCount && Time.time >= c.resumeAt - 1e-4f && c.owner.gameObject.activeInHierarchy && !Step(c)) coroutines.Remove(c);
 			Each("LateUpdate");
 			GUI.drawn.Clear();
 			GUI.matrix = Matrix4x4.identity;
