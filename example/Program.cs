@@ -75,14 +75,13 @@ public static class Program
 					for (int i = 0; i < (int)F(1); i++) Engine.Frame();
 					return string.Empty;
 				case "steer": Input.SetAxis("Horizontal", Math.Clamp(F(1), -1, 1)); return string.Empty;
-				case "tilt": Input.acceleration = new Vector3(F(1), 0, 0); return string.Empty;
 				case null: return string.Empty;
-				default: return "Commands: look, click X Y, hold X Y N, wait N, steer V, tilt V, quit\n";
+				default: return "Commands: look, click X Y, hold X Y N, wait N, steer V, quit\n";
 			}
 		}
 		catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
 		{
-			return "Usage: look, click X Y, hold X Y N, wait N, steer V, tilt V, quit\n";
+			return "Usage: look, click X Y, hold X Y N, wait N, steer V, quit\n";
 		}
 	}
 

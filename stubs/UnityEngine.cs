@@ -388,17 +388,18 @@ namespace UnityEngine
 		public static bool RepeatButton(Rect position, Texture image) => Touched("RepeatButton", position, null, image);
 		public static bool RepeatButton(Rect position, Texture image, GUIStyle style) => Touched("RepeatButton", position, null, image);
 
+		// A touch inside the slider sets the value under it, leftValue at the left edge to rightValue
+		// at the right.
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
 		{
-			Record("Slider", position, value.ToString(CultureInfo.InvariantCulture), null);
-			return value;
+			Rect screen = Record("Slider", position, value.ToString(CultureInfo.InvariantCulture), null);
+			if (touch == null || taken || !screen.Contains(touch.Value)) return value;
+			taken = true;
+			return leftValue + (touch.Value.x - screen.x) / screen.width * (rightValue - leftValue);
 		}
 
-		public static bool Toggle(Rect position, bool value, string text)
-		{
-			Record("Toggle", position, text, null);
-			return value;
-		}
+		// Touched and released inside, the toggle flips.
+		public static bool Toggle(Rect position, bool value, string text) => Touched("Toggle", position, text, null) != value;
 	}
 
 	public class GUIText : Behaviour

@@ -207,6 +207,31 @@ public class MenuTests
 		Assert.Equal(270, Play.Drawn("progressBar_Music").Single().rect.width);
 	}
 
+	// A caller of the settings panel, drawn on the settings screen each frame.
+	private class SettingPanel : MonoBehaviour
+	{
+		public virtual void OnGUI() => GameObject.Find("Settings").GetComponent<SettingsButton>().Setting();
+	}
+
+	private static object Field(SettingsButton settings, string name) =>
+		typeof(SettingsButton).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(settings);
+
+	[Fact]
+	public void SettingPanelTogglesTheUnitsAndSoundAndMovesTheSlider()
+	{
+		Play.Start();
+		Play.Click(894, 519);
+		Play.Wait(1);
+		new GameObject("Panel").AddComponent<SettingPanel>();
+		SettingsButton settings = GameObject.Find("Settings").GetComponent<SettingsButton>();
+		Play.Click(500, 318);
+		Play.Click(500, 418);
+		Play.Click(477, 185);
+		Play.Wait(1);
+		Assert.Equal(new object[] { false, true, false, true }, new[] { "toggleBool", "toggleBool2", "toggleBool3", "toggleBool4" }.Select(f => Field(settings, f)));
+		Assert.Equal(50f, (float)Field(settings, "slideValue"), 0);
+	}
+
 	[Fact]
 	public void TransmissionChoiceIsSavedAndMarkedWhenTheScreenOpensAgain()
 	{
