@@ -367,13 +367,11 @@ namespace UnityEngine
 			return screen;
 		}
 
-		private static bool Touched(string kind, Rect rect, string text, Texture image)
-		{
-			Rect screen = Record(kind, rect, text, image);
-			if (touch == null || taken || !screen.Contains(touch.Value)) return false;
-			taken = true;
-			return kind == "RepeatButton" || released;
-		}
+		// The first control under the touch takes it.
+		private static bool Take(Rect screen) => touch != null && !taken && screen.Contains(touch.Value) && (taken = true);
+
+		private static bool Touched(string kind, Rect rect, string text, Texture image) =>
+			Take(Record(kind, rect, text, image)) && (kind == "RepeatButton" || released);
 
 		public static void Box(Rect position, string text) => Record("Box", position, text, null);
 		public static void Box(Rect position, Texture image) => Record("Box", position, null, image);
@@ -393,9 +391,7 @@ namespace UnityEngine
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
 		{
 			Rect screen = Record("Slider", position, value.ToString(CultureInfo.InvariantCulture), null);
-			if (touch == null || taken || !screen.Contains(touch.Value)) return value;
-			taken = true;
-			return leftValue + (touch.Value.x - screen.x) / screen.width * (rightValue - leftValue);
+			return Take(screen) ? leftValue + (touch.Value.x - screen.x) / screen.width * (rightValue - leftValue) : value;
 		}
 
 		// Touched and released inside, the toggle flips.
@@ -433,7 +429,7 @@ namespace UnityEngine
 		// Set by the start's commands, as a keyboard or stick would.
 		public static void SetAxis(string axisName, float value) => axes[axisName] = value;
 
-		internal static void Reset() { axes.Clear(); acceleration = Vector3.zero; }
+		internal static void Reset() => axes.Clear();
 	}
 
 	public enum RuntimePlatform { LinuxPlayer, Android }
