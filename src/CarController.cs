@@ -204,8 +204,8 @@ public class CarController : MonoBehaviour
 		currentLap = 0;
 		currentCheckpoint = 0;
 		carPositionIndicator = 0;
-		_originalRotX = transform.rotation.x;
-		_originalRotZ = transform.rotation.z;
+		_originalRotX = transform.eulerAngles.x;
+		_originalRotZ = transform.eulerAngles.z;
 		_originalPosX = transform.position.x;
 		_originalPosY = transform.position.y;
 		_originalPosZ = transform.position.z;
@@ -520,7 +520,7 @@ public class CarController : MonoBehaviour
 
 	public virtual IEnumerator resetCar() {
 		yield return new WaitForSeconds(5);
-		if (myCar.rigidbody.rotation.z > 0.1f || !(myCar.rigidbody.rotation.z >= -0.1f)) transform.rotation = Quaternion.Euler(new Vector3(_originalRotX, transform.rotation.y, _originalRotZ));
+		if (myCar.rigidbody.rotation.z > 0.1f || !(myCar.rigidbody.rotation.z >= -0.1f)) transform.rotation = Quaternion.Euler(new Vector3(_originalRotX, transform.eulerAngles.y, _originalRotZ));
 	}
 
 	public virtual IEnumerator StopCar() {

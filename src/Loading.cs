@@ -13,6 +13,7 @@ public class Loading : MonoBehaviour {
 	public Font textFont;
     public GUISkin skin;
     public float timeDelay =0.01f;
+	private bool levelRequested;
 
 	// Use this for initialization
 	public void Start () 
@@ -23,9 +24,9 @@ public class Loading : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () 
 	{
-		// A new coroutine starts every frame; each one only loads once the target level is fully
-		// streamed.
-		StartCoroutine_Auto (loadLevelAfterWait());	
+		// A new coroutine starts every frame until the target level is fully streamed; the first
+		// that finds it streamed loads it.
+		if (!levelRequested) StartCoroutine_Auto (loadLevelAfterWait());	
 		bg_Music.SendMessage("adjustVolume");
 	}
 	
@@ -33,7 +34,7 @@ public class Loading : MonoBehaviour {
 	{
 		// Progress reaches exactly 1 only when the level named by levelName is fully available.
 		if(Application.GetStreamProgressForLevel(levelName)==1){
-		
+		levelRequested = true;
 		yield return new WaitForSeconds(timeDelay);
 		Application.LoadLevel(levelName);
 		}

@@ -79,8 +79,8 @@ public class MenuScript : UnityEngine.MonoBehaviour
 	// MENU SCREEN
 	public virtual void OnGUI()
 	{
-		UnityEngine.GUI.skin.font = this.textFont;
 		UnityEngine.GUI.skin = this.skin;
+		UnityEngine.GUI.skin.font = this.textFont;
 		// Screen.width is an int, but dividing by the float field gives a fractional ratio. For
 		// example, a 2048x1536 screen gives a scale of 2 by 2, and 800x600 gives about 0.78 by
 		// 0.78.

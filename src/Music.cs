@@ -146,8 +146,11 @@ public class Music : UnityEngine.MonoBehaviour
 
 	public virtual void playSkiddingSound()
 	{
-		// Each call adds a new AudioSource, so repeated skids leave extra sources on this object.
-		this.skidSound = (UnityEngine.AudioSource)this.gameObject.AddComponent(typeof(UnityEngine.AudioSource));
+		// The skid source is added on the first skid and played again on each later one.
+		if (this.skidSound == null)
+		{
+			this.skidSound = (UnityEngine.AudioSource)this.gameObject.AddComponent(typeof(UnityEngine.AudioSource));
+		}
 		this.skidSound.clip = this.skidSoundClip;
 		this.skidSound.volume = 0.05f;
 		this.skidSound.pitch = 0.65f;

@@ -199,8 +199,8 @@ public class MyCar : MonoBehaviour
 		currentLap = 0;
 		currentCheckpoint = 0;
 		carPositionIndicator = 0;
-		_originalRotX = this.transform.rotation.x;
-		_originalRotZ = this.transform.rotation.z;
+		_originalRotX = this.transform.eulerAngles.x;
+		_originalRotZ = this.transform.eulerAngles.z;
 		_originalPosX = this.transform.position.x;
 		_originalPosY = this.transform.position.y;
 		_originalPosZ = this.transform.position.z;
@@ -489,7 +489,7 @@ public class MyCar : MonoBehaviour
 				else
 				{
 					brakeLights.SetFloat("_Intensity", Mathf.Abs(0f));
-					SkiddingScript.skidAt = 12f;
+					SkiddingScript.skidAt = (PlayerPrefs.GetInt("CarNumber") == 3 || PlayerPrefs.GetInt("CarNumber") == 4 || PlayerPrefs.GetInt("CarNumber") == 5) ? 15f : 12f;
 					if (PlayerPrefs.GetInt("tranmission") == 1)
 					{
 						Auto = true;
@@ -599,7 +599,7 @@ public class MyCar : MonoBehaviour
 		}
 		else
 		{
-			this.transform.rotation = Quaternion.Euler(new Vector3(_originalRotX, this.transform.rotation.y, _originalRotZ));
+			this.transform.rotation = Quaternion.Euler(new Vector3(_originalRotX, this.transform.eulerAngles.y, _originalRotZ));
 		}
 	}
 

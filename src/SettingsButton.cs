@@ -104,10 +104,9 @@ public class SettingsButton : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        // The font is set on the current skin before the swap to this object's skin, so it applies
-        // to the skin that was active before.
-        GUI.skin.font = textFont;
+        // The font is set on this object's skin once it is the current one.
         GUI.skin = skin;
+        GUI.skin.font = textFont;
 
         // Example: on a 2048x1536 screen the scale is 2 on both axes, so a rect at x 795 is drawn
         // at x 1590.
@@ -380,7 +379,7 @@ public class SettingsButton : MonoBehaviour
             if (!(slideValue >= 100))
                 slideValue = slideValue + 1;
 
-        if (GUI.RepeatButton(new Rect(90, 165, 48, 36), "-"))
+        if (GUI.RepeatButton(new Rect(30, 165, 48, 36), "-"))
             if (!(slideValue <= 0))
                 slideValue = slideValue - 1;
 

@@ -163,6 +163,19 @@ namespace UnityEngine
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 right => rotation * Vector3.right;
 
+		// The rotation as Unity's angles in degrees, 0 to 360, for Quaternion.Euler (z, then x, then y).
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				Quaternion q = rotation;
+				float Deg(double rad) => ((float)(rad * Mathf.Rad2Deg) % 360 + 360) % 360;
+				return new Vector3(Deg(Math.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1f, 1f))),
+					Deg(Math.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y))),
+					Deg(Math.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z))));
+			}
+		}
+
 		public void Translate(float x, float y, float z) => position += rotation * new Vector3(x, y, z);
 
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)

@@ -142,6 +142,13 @@ public class RaceTests
 		Assert.True(Vector3.Dot(next.forward, Car.transform.forward) > 0.999f);
 		Assert.Equal(0, Car.transform.rotation.x, 3);
 		Assert.Equal(0, Car.transform.rotation.z, 3);
+		// A car tipped over is set upright after five seconds and keeps its heading.
+		Program.Command("steer 0");
+		Car.transform.rotation = Quaternion.Euler(0, 90, 30);
+		Car.StartCoroutine(Car.resetCar());
+		Play.Wait(251);
+		Assert.True(Vector3.Dot(Vector3.right, Car.transform.forward) > 0.999f);
+		Assert.Equal(0, Car.transform.rotation.z, 3);
 	}
 
 	[Fact]
@@ -166,6 +173,7 @@ public class RaceTests
 		Assert.True(Speed > 15);
 		Play.Hold(83, 670, 2);
 		Assert.Equal(0.05f, Play.Playing("skidSoundClip").volume);
+		Assert.Single(Engine.All<AudioSource>(), a => a.clip?.name == "skidSoundClip");
 		Play.Wait(100);
 		Race();
 		Throttle(60);
