@@ -49,6 +49,8 @@ public class MyCar : MonoBehaviour
 
 	private float _originalRotZ;
 
+	private float carSkidAt;
+
 	private float _originalPosX;
 
 	private float _originalPosY;
@@ -193,6 +195,7 @@ public class MyCar : MonoBehaviour
 		{
 			SkiddingScript.skidAt = 12f;
 		}
+		carSkidAt = SkiddingScript.skidAt;
 		setCenterOfMass();
 		Handheld.StopActivityIndicator();
 		// Statics outlive a scene reload, and REPLAY reloads this level, so they are cleared here.
@@ -489,7 +492,7 @@ public class MyCar : MonoBehaviour
 				else
 				{
 					brakeLights.SetFloat("_Intensity", Mathf.Abs(0f));
-					SkiddingScript.skidAt = (PlayerPrefs.GetInt("CarNumber") == 3 || PlayerPrefs.GetInt("CarNumber") == 4 || PlayerPrefs.GetInt("CarNumber") == 5) ? 15f : 12f;
+					SkiddingScript.skidAt = carSkidAt;
 					if (PlayerPrefs.GetInt("tranmission") == 1)
 					{
 						Auto = true;
