@@ -299,7 +299,7 @@ public class CarController : MonoBehaviour
 				{
 					// Pitch follows the RPM share plus a 0.25 floor. It is updated only while a
 					// wheel touches something, and the next line caps it at 4.
-					Music.car_SoundPitch = (float) Mathf.Abs((EngineRPM/MaxEngineRPM)) + 0.25f;
+					Music.car_SoundPitch = Mathf.Abs((EngineRPM/MaxEngineRPM)) + 0.25f;
 					myMusic.SendMessage("adjustPitch");
 				}
 				if (!(Music.car_SoundPitch <= 4.0f)) Music.car_SoundPitch = 4.0f;
@@ -415,7 +415,7 @@ public class CarController : MonoBehaviour
 							if (!(rigidbody.velocity.magnitude <= 15))
 							{
 								SkiddingScript.skidAt = 0;
-								rigidbody.drag = (float) 4;
+								rigidbody.drag = 4;
 							}
 						}
 					}
@@ -431,15 +431,13 @@ public class CarController : MonoBehaviour
 				{
 					// Clears the x and z parts of the rotation and then lifts the car 0.1 units
 					// along its own up axis.
-					int resetZ = 0;
 					Quaternion rotationZ = transform.rotation;
-					rotationZ.z = resetZ;
+					rotationZ.z = 0;
 					transform.rotation = rotationZ;
-					int resetX = 0;
 					Quaternion rotationX = transform.rotation;
-					rotationX.x = resetX;
+					rotationX.x = 0;
 					transform.rotation = rotationX;
-					transform.Translate((float)0, 0.1f, (float)0);
+					transform.Translate(0, 0.1f, 0);
 				}
 				GUI.Label(new Rect(200, 80, 500, 200), LapCount.text);
 				GUI.Label(new Rect(220, 80, 500, 200), RuntimeServices.op_Addition("/", PlayerPrefs.GetInt("NumberofLap")));
@@ -568,7 +566,7 @@ public class CarController : MonoBehaviour
 		// The braking force grows with speed; the finish screen appears only after the 2 second
 		// wait.
 		rigidbody.AddForce(-brakeFactor*rigidbody.velocity);
-		yield return new WaitForSeconds((float) 2);
+		yield return new WaitForSeconds(2);
 		gameFinished = true;
 		rigidbody.velocity = Vector3.zero;
 		// The player wins only by holding the smallest time: a win adds 1000 coins, one win and
@@ -634,12 +632,11 @@ public class CarController : MonoBehaviour
 
 	public virtual void OnCollisionStay(Collision collision)
 	{
-		int i = 0;
 		ContactPoint[] contacts = collision.contacts;
-		for (int size = contacts.Length; i < size; i++)
+		for (int i = 0; i < contacts.Length; i++)
 		{
-			ContactPoint contactPoint;
-			if ((contactPoint = contacts[i]).thisCollider.transform == frontLeftWheel) hasWheelContact = true;
+			ContactPoint contactPoint = contacts[i];
+			if (contactPoint.thisCollider.transform == frontLeftWheel) hasWheelContact = true;
 			if (contactPoint.thisCollider.transform == frontRightWheel) hasWheelContact = true;
 			if (contactPoint.thisCollider.transform == backLeftWheel) hasWheelContact = true;
 			if (contactPoint.thisCollider.transform == backRightWheel) hasWheelContact = true;
@@ -658,7 +655,7 @@ public class CarController : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator PutOnTrack() {
 		transform.rigidbody.velocity = Vector3.zero;
-		yield return new WaitForSeconds((float) 2);
+		yield return new WaitForSeconds(2);
 		transform.position = new Vector3(_originalPosX, _originalPosY, _originalPosZ);
 		transform.position = new Vector3(checkPoints.playerTransform.position.x, checkPoints.playerTransform.position.y, checkPoints.playerTransform.position.z);
 	}
@@ -670,7 +667,7 @@ public class CarController : MonoBehaviour
 	public virtual IEnumerator IEnumerator() {
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Small);
 		Handheld.StartActivityIndicator();
-		yield return new WaitForSeconds((float)0);
+		yield return new WaitForSeconds(0);
 		Application.LoadLevel(0);
 	}
 
@@ -685,14 +682,14 @@ public class CarController : MonoBehaviour
 	{
 		// The centre of mass depends on the car, and for cars 2 and 5 also on "SelectedTrack", the selected track.
 		int carNumber = PlayerPrefs.GetInt("CarNumber");
-		if (carNumber == 0) rigidbody.centerOfMass = new Vector3((float) 0, 0.1f, (float) 1); else if (carNumber == 1) rigidbody.centerOfMass = new Vector3(0.7f, 0.1f, (float) 1); else if (carNumber == 2)
+		if (carNumber == 0) rigidbody.centerOfMass = new Vector3(0f, 0.1f, 1f); else if (carNumber == 1) rigidbody.centerOfMass = new Vector3(0.7f, 0.1f, 1f); else if (carNumber == 2)
 		{
-			if (PlayerPrefs.GetInt("SelectedTrack") == 0) rigidbody.centerOfMass = new Vector3(0.7f, 0.05f, (float) 1);
+			if (PlayerPrefs.GetInt("SelectedTrack") == 0) rigidbody.centerOfMass = new Vector3(0.7f, 0.05f, 1f);
 			else rigidbody.centerOfMass = new Vector3(0.7f, 0.05f, 0.5f);
 		}
-		else if (carNumber == 3) rigidbody.centerOfMass = new Vector3((float) 1, (float) 0, (float) 1); else if (carNumber == 4) rigidbody.centerOfMass = new Vector3((float) 0, 0.1f, 0.06f); else if (carNumber == 5)
+		else if (carNumber == 3) rigidbody.centerOfMass = new Vector3(1f, 0f, 1f); else if (carNumber == 4) rigidbody.centerOfMass = new Vector3(0f, 0.1f, 0.06f); else if (carNumber == 5)
 		{
-			if (PlayerPrefs.GetInt("SelectedTrack") == 0) rigidbody.centerOfMass = new Vector3(0.9f, 0.05f, (float) 1); else rigidbody.centerOfMass = new Vector3(1.0f, 0.05f, (float) 1);
+			if (PlayerPrefs.GetInt("SelectedTrack") == 0) rigidbody.centerOfMass = new Vector3(0.9f, 0.05f, 1f); else rigidbody.centerOfMass = new Vector3(1.0f, 0.05f, 1f);
 		}
 	}
 

@@ -49,14 +49,12 @@ public class CarSelectMenu : MonoBehaviour {
 	    selGridInt =1;
         showWarning = false;
         showConfirmation = false;
-        GameObject gObj = null;
 		
 		if(GOLocationSpot == null)
 			GOLocationSpot = transform;
 
-		foreach (GameObject enumerator in GOList)
+		foreach (GameObject gObj in GOList)
 		{
-		    gObj = enumerator;
 			gObj.transform.position = GOLocationSpot.position;
 		    gObj.SetActive(false);
 		}
@@ -438,8 +436,7 @@ public class CarSelectMenu : MonoBehaviour {
 			// the current counter this frame.
 			unLockCars();
 			
-			int tempVar = PlayerPrefs.GetInt("Toatal Coins") - requiredPoints;
-			PlayerPrefs.SetInt("Toatal Coins",tempVar);
+			PlayerPrefs.SetInt("Toatal Coins",PlayerPrefs.GetInt("Toatal Coins") - requiredPoints);
 		}
 		
 		if (GUI.Button(new Rect((440), (400), 130, 50), "NO"))

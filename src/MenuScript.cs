@@ -101,14 +101,14 @@ public class MenuScript : UnityEngine.MonoBehaviour
 		UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, 1024, 768), string.Empty);
 		// The first entry draws texture1, which is swapped to ctexture1 further down while
 		// selGridInt is 0. All five side buttons take their size from texture1.
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.scale.x + 793, this.scale.y + 132, this.texture1.width, this.texture1.height), this.texture1, (UnityEngine.GUIStyle)string.Empty))
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.scale.x + 793, this.scale.y + 132, this.texture1.width, this.texture1.height), this.texture1, string.Empty))
 		{
 			this.selGridInt = 0;
 			this.myFxSound.SendMessage("buttonPressed_Menu");
 			UnityEngine.Debug.Log("level load");
 		}
 
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.scale.x + 793, this.scale.y + 243, this.texture1.width, this.texture1.height), this.texture2, (UnityEngine.GUIStyle)string.Empty))
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.scale.x + 793, this.scale.y + 243, this.texture1.width, this.texture1.height), this.texture2, string.Empty))
 		{
 			// The ad message is sent before the load call. LoadLevel leaves this scene, so the
 			// "Startaps" object has to be found while it still exists.
@@ -120,14 +120,14 @@ public class MenuScript : UnityEngine.MonoBehaviour
 			this.myFxSound.SendMessage("buttonPressed_Menu");
 		}
 
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.scale.x + 793, this.scale.y + 355, this.texture1.width, this.texture1.height), this.texture3, (UnityEngine.GUIStyle)string.Empty))
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.scale.x + 793, this.scale.y + 355, this.texture1.width, this.texture1.height), this.texture3, string.Empty))
 		{
 			UnityEngine.GameObject.Find("Startaps").SendMessage("showads");
 			UnityEngine.Application.LoadLevel("Tracks");
 			this.myFxSound.SendMessage("buttonPressed_Menu");
 		}
 
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.scale.x + 793, this.scale.y + 468, this.texture1.width, this.texture1.height), this.texture4, (UnityEngine.GUIStyle)string.Empty))
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.scale.x + 793, this.scale.y + 468, this.texture1.width, this.texture1.height), this.texture4, string.Empty))
 		{
 			UnityEngine.GameObject.Find("Startaps").SendMessage("showads");
 			UnityEngine.Application.LoadLevel("Settings");
@@ -141,7 +141,7 @@ public class MenuScript : UnityEngine.MonoBehaviour
 			UnityEngine.Application.Quit();
 		}
 
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.scale.x + 793, this.scale.y + 580, this.texture1.width, this.texture1.height), this.texture5, (UnityEngine.GUIStyle)string.Empty))
+		if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.scale.x + 793, this.scale.y + 580, this.texture1.width, this.texture1.height), this.texture5, string.Empty))
 		{
 			UnityEngine.Application.LoadLevel("Credits");
 			this.myFxSound.SendMessage("buttonPressed_Menu");
@@ -181,7 +181,6 @@ public class MenuScript : UnityEngine.MonoBehaviour
 
 	public virtual void DisplaySelectedCar()
 	{
-		bool _flag = true;
 		UnityEngine.GUI.Box(new UnityEngine.Rect(this.scale.x - 3, 0, this.frameTexture.width, this.frameTexture.height), this.backgroundframeTexture, UnityEngine.GUIStyle.none);
 		// This is a RepeatButton, so the block runs on every frame it is held. The music is muted
 		// here, and Volumeset has to bring it back when the menu starts again.
@@ -258,7 +257,7 @@ public class MenuScript : UnityEngine.MonoBehaviour
 		}
 
 		UnityEngine.GUI.skin = this.updateSkin;
-		if (this.updateVisible1 == _flag)
+		if (this.updateVisible1)
 		{
 		}
 	}
@@ -502,8 +501,7 @@ public class MenuScript : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void updateBtnsVisible()
 	{
-		int carNumberA = UnityEngine.PlayerPrefs.GetInt("CarNumber");
-		if (carNumberA == 0)
+		if (UnityEngine.PlayerPrefs.GetInt("CarNumber") == 0)
 		{
 			if (UnityEngine.PlayerPrefs.GetInt("Car1 Acceleration") == 426)
 			{
@@ -521,8 +519,7 @@ public class MenuScript : UnityEngine.MonoBehaviour
 			}
 		}
 
-		int carNumberB = UnityEngine.PlayerPrefs.GetInt("CarNumber");
-		if (carNumberB == 1)
+		if (UnityEngine.PlayerPrefs.GetInt("CarNumber") == 1)
 		{
 			if (UnityEngine.PlayerPrefs.GetInt("Car2 Acceleration") == 426)
 			{
@@ -540,8 +537,7 @@ public class MenuScript : UnityEngine.MonoBehaviour
 			}
 		}
 
-		int carNumberC = UnityEngine.PlayerPrefs.GetInt("CarNumber");
-		if (carNumberC == 2)
+		if (UnityEngine.PlayerPrefs.GetInt("CarNumber") == 2)
 		{
 			if (UnityEngine.PlayerPrefs.GetInt("Car3 Acceleration") == 426)
 			{

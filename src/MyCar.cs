@@ -262,7 +262,7 @@ public class MyCar : MonoBehaviour
 		{
 			checkNumber = 310.2f;
 		}
-		QualitySettings.shadowDistance = (float)PlayerPrefs.GetInt("Quality Settings");
+		QualitySettings.shadowDistance = PlayerPrefs.GetInt("Quality Settings");
 	}
 
 	public virtual void  Update ()
