@@ -380,7 +380,7 @@ public class CarController : MonoBehaviour
 			AudioListener.pause = false;
 			if (!gameFinished)
 			{
-				GUI.Box(new Rect(scale.x + 1, scale.y, 2040, 1536), string.Empty);
+				GUI.Box(new Rect(scale.x + 1, scale.y, 2040, originalHeight), string.Empty);
 				if (PlayerPrefs.GetInt("tranmission") == 0)
 				{
 					// RepeatButton reports true on every frame it is held, so releasing it sets
@@ -457,7 +457,7 @@ public class CarController : MonoBehaviour
 				AICar4.stopCar();
 				Speedo.game = true;
 				GUI.skin = resetSkin;
-				GUI.Box(new Rect(0, 0, 2048, 1536), string.Empty);
+				GUI.Box(new Rect(0, 0, originalWidth, originalHeight), string.Empty);
 				GUI.skin = finishSkin;
 				if (GUI.Button(new Rect(scale.x + 320, scale.y + 1100, 512, 147), "REPLAY"))
 				{

@@ -98,7 +98,7 @@ public class MenuScript : UnityEngine.MonoBehaviour
 		UnityEngine.GUI.skin = this.bgSkin;
 		// Fills the whole 1024x768 canvas with the background skin, so it covers the full screen
 		// after scaling.
-		UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, 1024, 768), string.Empty);
+		UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, this.originalWidth, this.originalHeight), string.Empty);
 		// The first entry draws texture1, which is swapped to ctexture1 further down while
 		// selGridInt is 0. All five side buttons take their size from texture1.
 		if (UnityEngine.GUI.Button(new UnityEngine.Rect(this.scale.x + 793, this.scale.y + 132, this.texture1.width, this.texture1.height), this.texture1, string.Empty))

@@ -444,7 +444,7 @@ public class MyCar : MonoBehaviour
 			AudioListener.pause = false;
 			if (!gameFinished)
 			{
-				GUI.Box(new Rect(scale.x + 1f, scale.y + 0f, 1024f, 768f), string.Empty);
+				GUI.Box(new Rect(scale.x + 1f, scale.y + 0f, originalWidth, originalHeight), string.Empty);
 				if (PlayerPrefs.GetInt("tranmission") == 0)
 				{
 					// RepeatButton returns true only while it is held, so with manual transmission
@@ -529,7 +529,7 @@ public class MyCar : MonoBehaviour
 				AICar4.stopCar();
 				Speedo.game = true;
 				GUI.skin = resetSkin;
-				GUI.Box(new Rect(0, 0, 1024f, 768f), string.Empty);
+				GUI.Box(new Rect(0, 0, originalWidth, originalHeight), string.Empty);
 				GUI.skin = finishSkin;
 				if (GUI.Button(new Rect(scale.x + 200f, scale.y + 600f, 180f, 55f), "REPLAY"))
 				{

@@ -122,7 +122,7 @@ public class SettingsButton : MonoBehaviour
 
         GUI.skin = bgSkin;
         // Full-screen background box, drawn first so the buttons and frames are painted above it.
-        GUI.Box(new Rect(0, 0, 1024, 768), string.Empty);
+        GUI.Box(new Rect(0, 0, originalWidth, originalHeight), string.Empty);
 
         if (GUI.Button(new Rect(scale.x + 795, scale.y + 132, texture1.width, texture1.height), texture1, ""))
         {

@@ -87,7 +87,7 @@ public class TrackSelectMenu : MonoBehaviour
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
 
         GUI.skin = bgSkin;
-        GUI.Box(new Rect(0, 0, 1024, 768), string.Empty);
+        GUI.Box(new Rect(0, 0, originalWidth, originalHeight), string.Empty);
 
         // counter2 is the shown track, 0 to 2. Track 0 can always be selected; tracks 1 and 2 show
         // the select button only when their unlock key is 1.
