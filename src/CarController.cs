@@ -54,7 +54,7 @@ public class CarController : MonoBehaviour
 
 	private float _originalPosZ;
 
-	private int a;
+	private int countdownStart;
 
 	private int time;
 
@@ -210,7 +210,7 @@ public class CarController : MonoBehaviour
 		_originalPosY = transform.position.y;
 		_originalPosZ = transform.position.z;
 		SpeedMeter = (Speedo) FindObjectOfType(typeof(Speedo));
-		a = (int) Time.time;
+		countdownStart = (int) Time.time;
 		startPos = transform.position;
 		AICar = (AI_Script) FindObjectOfType(typeof(AI_Script));
 		AICar2 = (AI_Script1) FindObjectOfType(typeof(AI_Script1));
@@ -229,11 +229,11 @@ public class CarController : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// While the race is not running, a keeps following the clock, so the countdown starts from
-		// the frame gameRunning becomes true.
+		// While the race is not running, countdownStart keeps following the clock, so the countdown
+		// starts from the frame gameRunning becomes true.
 		if (!CarCamera.gameRunning)
 		{
-			a = (int) Time.time;
+			countdownStart = (int) Time.time;
 		}
 		else
 		{
@@ -241,7 +241,7 @@ public class CarController : MonoBehaviour
 			{
 				// Whole seconds since the start: shows 3, 2, 1, then "Go!" at 3, clears and
 				// releases the car at 4.
-				time = (int)(Time.time - a);
+				time = (int)(Time.time - countdownStart);
 				Text.text = RuntimeServices.op_Addition(3 - time, string.Empty);
 				if (time == 3) Text.text = "Go!";
 				if (time == 4)
@@ -271,9 +271,9 @@ public class CarController : MonoBehaviour
 					}
 				}
 				// time stops changing at 4 once Go is set, so this counts from the release. For
-				// example, with a = 10 and Time.time = 75.57, timeCount = 61.57, shown as
-				// 01:01:57.
-				timeCount = Time.time - time - a;
+				// example, with countdownStart = 10 and Time.time = 75.57, timeCount = 61.57, shown
+				// as 01:01:57.
+				timeCount = Time.time - time - countdownStart;
 				min = (int)(timeCount/60.0f);
 				sec = (int)(timeCount%60.0f);
 				fraction = (int)((timeCount*100)%100.0f);
@@ -615,12 +615,9 @@ public class CarController : MonoBehaviour
 		else CarPositionText.text = string.Empty;
 	}
 
-	/// <summary>
-	/// The parameter a hides the countdown field a.
-	/// </summary>
-	public virtual void UpDateLap(int a)
+	public virtual void UpDateLap(int lap)
 	{
-		LapCount.text = a.ToString();
+		LapCount.text = lap.ToString();
 		min = (int)(timeCount/60.0f);
 		sec = (int)(timeCount%60.0f);
 		fraction = (int)((timeCount*100)%100.0f);
@@ -664,7 +661,7 @@ public class CarController : MonoBehaviour
 	/// Shows the activity indicator and loads scene 0 on the next frame; Start stops the indicator
 	/// again.
 	/// </summary>
-	public virtual IEnumerator IEnumerator() {
+	public virtual IEnumerator LoadLevelZero() {
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Small);
 		Handheld.StartActivityIndicator();
 		yield return new WaitForSeconds(0);

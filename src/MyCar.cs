@@ -57,7 +57,7 @@ public class MyCar : MonoBehaviour
 
 	private float _originalPosZ;
 
-	private int a = 0;
+	private int countdownStart = 0;
 	private int time;
 
 	public Font textFont2;
@@ -207,7 +207,7 @@ public class MyCar : MonoBehaviour
 		_originalPosX = this.transform.position.x;
 		_originalPosY = this.transform.position.y;
 		_originalPosZ = this.transform.position.z;
-		a = (int)Time.time;
+		countdownStart = (int)Time.time;
 		startPos = this.transform.position;
 		AICar = (AI_Script)FindObjectOfType(typeof(AI_Script));
 		AICar2 = (AI_Script1)FindObjectOfType(typeof(AI_Script1));
@@ -272,7 +272,7 @@ public class MyCar : MonoBehaviour
 		{
 			// While the camera has not started the game, the countdown base keeps moving forward,
 			// so the 3-2-1 count starts only once gameRunning is set.
-			a = (int)Time.time;
+			countdownStart = (int)Time.time;
 		}
 		else
 		{
@@ -280,7 +280,7 @@ public class MyCar : MonoBehaviour
 			{
 				// These are whole seconds since the base time. The display shows 3, 2, 1, then
 				// "Go!" at 3, and clears and releases the car at 4.
-				time = (int)(Time.time - a);
+				time = (int)(Time.time - countdownStart);
 				Text.text = 3 - time + string.Empty;
 				if (time == 3)
 				{
@@ -315,9 +315,9 @@ public class MyCar : MonoBehaviour
 					}
 				}
 				// time stops updating once Go is true, so it stays at 4 and the race clock starts
-				// at zero on the "Go!" frame. For example, with a = 10 and Time.time = 20,
-				// timeCount = 20 - 4 - 10 = 6 seconds.
-				timeCount = Time.time - time - a;
+				// at zero on the "Go!" frame. For example, with countdownStart = 10 and Time.time =
+				// 20, timeCount = 20 - 4 - 10 = 6 seconds.
+				timeCount = Time.time - time - countdownStart;
 				min = (int)(timeCount / 60f);
 				sec = (int)(timeCount % 60f);
 				// The clock shows minutes, seconds and hundredths. For example, 75.37 s shows as
@@ -332,11 +332,11 @@ public class MyCar : MonoBehaviour
 				{
 					timeCounter.text = string.Empty;
 				}
-				Vector3 m = Vector3.zero;
+				Vector3 tilt = Vector3.zero;
 				// The tilt is scaled per frame. For example, acceleration.x 0.5 at deltaTime 0.02
 				// gives about 0.167, and times AccelerateVal 35 that is about 5.8 degrees of
 				// steering.
-				m.x = Input.acceleration.x * 100 * Time.deltaTime / 6;
+				tilt.x = Input.acceleration.x * 100 * Time.deltaTime / 6;
 				// Drag grows with speed. For example, 50 m/s gives a drag of 0.2.
 				rigidbody.drag = rigidbody.velocity.magnitude / 250f;
 				// Engine RPM is the average front wheel rpm times the current gear ratio.
@@ -346,8 +346,8 @@ public class MyCar : MonoBehaviour
 				print ("doof");
 				FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 0.95f;
 				FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 0.95f;
-				FrontLeftWheel.steerAngle = AccelerateVal * m.x;
-				FrontRightWheel.steerAngle = AccelerateVal * m.x;
+				FrontLeftWheel.steerAngle = AccelerateVal * tilt.x;
+				FrontRightWheel.steerAngle = AccelerateVal * tilt.x;
 				FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * Value;
 				FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * Value;
 				// Off Android, keyboard or axis input replaces the tilt steering, limited to ±15
@@ -552,30 +552,30 @@ public class MyCar : MonoBehaviour
 				GUI.Label(new Rect(120f, 326f, 500f, 200f), newHash[positionArray[2]].ToString());
 				GUI.Label(new Rect(120f, 393f, 500f, 200f), newHash[positionArray[3]].ToString());
 				GUI.Label(new Rect(120f, 458f, 500f, 200f), newHash[positionArray[4]].ToString());
-				float time = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(positionArray[0]);
-				int _min = (int)(time / 60f);
-				int _sec = (int)(time % 60f);
-				int _fraction = (int)(time * 100 % 100f);
+				float raceTime = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(positionArray[0]);
+				int _min = (int)(raceTime / 60f);
+				int _sec = (int)(raceTime % 60f);
+				int _fraction = (int)(raceTime * 100 % 100f);
 				GUI.Label(new Rect(420f, 192f, 500f, 200f), string.Format("{0:00}:{1:00}:{2:00}", _min, _sec, _fraction));
-				time = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(positionArray[1]);
-				_min = (int)(time / 60f);
-				_sec = (int)(time % 60f);
-				_fraction = (int)(time * 100 % 100f);
+				raceTime = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(positionArray[1]);
+				_min = (int)(raceTime / 60f);
+				_sec = (int)(raceTime % 60f);
+				_fraction = (int)(raceTime * 100 % 100f);
 				GUI.Label(new Rect(420f, 257f, 500f, 200f), string.Format("{0:00}:{1:00}:{2:00}", _min, _sec, _fraction));
-				time = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(positionArray[2]);
-				_min = (int)(time / 60f);
-				_sec = (int)(time % 60f);
-				_fraction = (int)(time * 100 % 100f);
+				raceTime = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(positionArray[2]);
+				_min = (int)(raceTime / 60f);
+				_sec = (int)(raceTime % 60f);
+				_fraction = (int)(raceTime * 100 % 100f);
 				GUI.Label(new Rect(420f, 326f, 500f, 200f), string.Format("{0:00}:{1:00}:{2:00}", _min, _sec, _fraction));
-				time = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(positionArray[3]);
-				_min = (int)(time / 60f);
-				_sec = (int)(time % 60f);
-				_fraction = (int)(time * 100 % 100f);
+				raceTime = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(positionArray[3]);
+				_min = (int)(raceTime / 60f);
+				_sec = (int)(raceTime % 60f);
+				_fraction = (int)(raceTime * 100 % 100f);
 				GUI.Label(new Rect(420f, 393f, 500f, 200f), string.Format("{0:00}:{1:00}:{2:00}", _min, _sec, _fraction));
-				time = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(positionArray[4]);
-				_min = (int)(time / 60f);
-				_sec = (int)(time % 60f);
-				_fraction = (int)(time * 100 % 100f);
+				raceTime = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(positionArray[4]);
+				_min = (int)(raceTime / 60f);
+				_sec = (int)(raceTime % 60f);
+				_fraction = (int)(raceTime * 100 % 100f);
 				GUI.Label(new Rect(420f, 458f, 500f, 200f), string.Format("{0:00}:{1:00}:{2:00}", _min, _sec, _fraction));
 				LapCount.text = string.Empty;
 				Alert.text = string.Empty;
@@ -730,19 +730,19 @@ public class MyCar : MonoBehaviour
 			CarPosition[2] = AI_Script2.carPosition;
 			CarPosition[3] = AI_Script3.carPosition;
 			CarPosition.sort();
-			int first = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(CarPosition[0]);
-			int second = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(CarPosition[1]);
-			int third = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(CarPosition[2]);
-			int fourth = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(CarPosition[3]);
+			int lowest = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(CarPosition[0]);
+			int secondLowest = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(CarPosition[1]);
+			int secondHighest = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(CarPosition[2]);
+			int highest = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(CarPosition[3]);
 			// The AI progress values are sorted ascending, and the player's indicator is ranked
 			// between them. For example, with AIs at 10, 20, 30 and 40, a player at 35 shows
 			// "2/5". If the player equals an AI value, no branch matches and the previous text
 			// stays.
-			if (carPositionIndicator > fourth)
+			if (carPositionIndicator > highest)
 			{
 				CarPositionText.text = "1/5";
 			}
-			if (carPositionIndicator < first)
+			if (carPositionIndicator < lowest)
 			{
 				if (!gameFinished)
 				{
@@ -753,15 +753,15 @@ public class MyCar : MonoBehaviour
 					CarPositionText.text = string.Empty;
 				}
 			}
-			if ((carPositionIndicator < fourth) && (carPositionIndicator > third))
+			if ((carPositionIndicator < highest) && (carPositionIndicator > secondHighest))
 			{
 				CarPositionText.text = "2/5";
 			}
-			if ((carPositionIndicator < third) && (carPositionIndicator > second))
+			if ((carPositionIndicator < secondHighest) && (carPositionIndicator > secondLowest))
 			{
 				CarPositionText.text = "3/5";
 			}
-			if ((carPositionIndicator < second) && (carPositionIndicator > first))
+			if ((carPositionIndicator < secondLowest) && (carPositionIndicator > lowest))
 			{
 				CarPositionText.text = "4/5";
 			}
@@ -772,9 +772,9 @@ public class MyCar : MonoBehaviour
 		}
 	}
 
-	public virtual void  UpDateLap ( int a  )
+	public virtual void  UpDateLap ( int lap  )
 	{
-		LapCount.text = a.ToString();
+		LapCount.text = lap.ToString();
 		min = (int)(timeCount / 60f);
 		sec = (int)(timeCount % 60f);
 		fraction = (int)(timeCount * 100 % 100f);
@@ -824,7 +824,7 @@ public class MyCar : MonoBehaviour
 		this.transform.position = new Vector3(checkPoints.playerTransform.position.x, checkPoints.playerTransform.position.y, checkPoints.playerTransform.position.z);
 	}
 
-	public virtual IEnumerator  IEnumerator ()
+	public virtual IEnumerator  LoadLevelZero ()
 	{
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Small);
 		Handheld.StartActivityIndicator();
