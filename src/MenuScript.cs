@@ -486,7 +486,7 @@ public class MenuScript : UnityEngine.MonoBehaviour
 	/// Shows the small device spinner, waits one frame, because WaitForSeconds(0) still yields
 	/// once, and then forces a garbage collection.
 	/// </summary>
-	public virtual System.Collections.IEnumerator IEnumerator()
+	public virtual System.Collections.IEnumerator CollectGarbage()
 	{
 		UnityEngine.Handheld.SetActivityIndicatorStyle(UnityEngine.AndroidActivityIndicatorStyle.Small);
 		UnityEngine.Handheld.StartActivityIndicator();

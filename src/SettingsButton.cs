@@ -50,10 +50,10 @@ public class SettingsButton : MonoBehaviour
 
     public int selGridInt ;
     float slideValue = 0;
-    bool toggleBool = true;
-    bool toggleBool2 = false;
-    bool toggleBool3 = true;
-    bool toggleBool4 = false;
+    bool kmhToggle = true;
+    bool mphToggle = false;
+    bool soundOnToggle = true;
+    bool soundOffToggle = false;
     private int xForProgressBar_Music;
     private int xForProgressBar_FX;
     private bool isFromMusic;
@@ -383,28 +383,28 @@ public class SettingsButton : MonoBehaviour
             if (!(slideValue <= 0))
                 slideValue = slideValue - 1;
 
-        if (GUI.Toggle(new Rect(250, 300, 64, 36), toggleBool, "Km/h"))
+        if (GUI.Toggle(new Rect(250, 300, 64, 36), kmhToggle, "Km/h"))
         {
-            toggleBool2 = false;
-            toggleBool = true;
+            mphToggle = false;
+            kmhToggle = true;
 
 
         }
-        if (GUI.Toggle(new Rect(450, 300, 100, 36), toggleBool2, "MPh"))
+        if (GUI.Toggle(new Rect(450, 300, 100, 36), mphToggle, "MPh"))
         {
-            toggleBool = false;
-            toggleBool2 = true;
+            kmhToggle = false;
+            mphToggle = true;
         }
 
-        if (GUI.Toggle(new Rect(250, 400, 100, 36), toggleBool3, "ON"))
+        if (GUI.Toggle(new Rect(250, 400, 100, 36), soundOnToggle, "ON"))
         {
-            toggleBool4 = false;
-            toggleBool3 = true;
+            soundOffToggle = false;
+            soundOnToggle = true;
         }
-        if (GUI.Toggle(new Rect(450, 400, 100, 36), toggleBool4, "OFF"))
+        if (GUI.Toggle(new Rect(450, 400, 100, 36), soundOffToggle, "OFF"))
         {
-            toggleBool3 = false;
-            toggleBool4 = true;
+            soundOnToggle = false;
+            soundOffToggle = true;
         }
     }
 
@@ -416,7 +416,7 @@ public class SettingsButton : MonoBehaviour
     /// Coroutine that shows the small device activity indicator, yields once with a zero wait,
     /// forces a collection and then loads the scene at build index 2.
     /// </summary>
-    public virtual IEnumerator IEnumerator()
+    public virtual IEnumerator LoadLevelTwo()
     {
         Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Small);
   

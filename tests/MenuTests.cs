@@ -228,7 +228,7 @@ public class MenuTests
 		Play.Click(500, 418);
 		Play.Click(477, 185);
 		Play.Wait(1);
-		Assert.Equal(new object[] { false, true, false, true }, new[] { "toggleBool", "toggleBool2", "toggleBool3", "toggleBool4" }.Select(f => Field(settings, f)));
+		Assert.Equal(new object[] { false, true, false, true }, new[] { "kmhToggle", "mphToggle", "soundOnToggle", "soundOffToggle" }.Select(f => Field(settings, f)));
 		Assert.Equal(50f, (float)Field(settings, "slideValue"), 0);
 	}
 
